@@ -60,6 +60,8 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
+
         public void SetActive(bool value) => activeSelf = value;
 
         public bool CompareTag(string tag) => this.tag == tag;
@@ -128,21 +130,15 @@ namespace UnityEngine
 
         internal static void Schedule(MonoBehaviour owner, float seconds, Action action) => timers.Add((time + seconds, owner, action));
 
-        // One frame: Start once, then Update, on each enabled script of an active object; then the
-        // waits that are due, the forces added in it, and EndFrame.
+        // One frame: Start once (for a loaded scene's scripts, as soon as it is built), then Update, on
+        // each enabled script of an active object; then the waits that are due, the frame's forces, EndFrame.
         public static void Frame(float axis = 0f, params KeyCode[] keys)
         {
             Input.axis = axis;
             Input.keys = keys;
             var objects = SceneManager.GetActiveScene().objects.ToList();
-            IEnumerable<MonoBehaviour> scripts() => objects.Where(g => g.activeSelf && !g.destroyed)
-                .SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled);
-            foreach (var b in scripts().Where(b => !b.started))
-            {
-                b.started = true;
-                b.Call("Start", null);
-            }
-            foreach (var b in scripts())
+            StartScripts(objects);
+            foreach (var b in Scripts(objects))
             {
                 b.Call("Update", null);
             }
@@ -162,6 +158,18 @@ namespace UnityEngine
                 rb.force = default;
             }
             EndFrame();
+        }
+
+        static IEnumerable<MonoBehaviour> Scripts(List<GameObject> objects) => objects.Where(g => g.activeSelf && !g.destroyed)
+            .SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled);
+
+        internal static void StartScripts(List<GameObject> objects)
+        {
+            foreach (var b in Scripts(objects).Where(b => !b.started))
+            {
+                b.started = true;
+                b.Call("Start", null);
+            }
         }
 
         // What Unity does at the end of a frame: the destroys that are due, then a scene load.
@@ -234,6 +242,7 @@ namespace UnityEngine.SceneManagement
             active = new Scene { name = pending };
             pending = null;
             sceneLoaded?.Invoke(active);
+            Engine.StartScripts(active.objects.ToList());
         }
     }
 }
