@@ -97,7 +97,7 @@ public static class Escenas
         Caja(Objeto("Pared", 12, 2, capa: "pared"), 1, 10);
         Caja(Objeto("Pinchos", 0, -2.75f, "damage"), 1, 0.5f);
         Caja(Objeto("Foso", 22, -6, "Muerte"), 4, 1);
-        Objeto("Temporizador").AddComponent<scr>().textoTiempo = Texto("Tiempo");
+        Objeto("Temporizador").AddComponent<Temporizador>().textoTiempo = Texto("Tiempo");
 
         var monedas = Texto("Monedas");
         for (int i = 1; i <= 3; i++)

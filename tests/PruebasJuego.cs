@@ -67,7 +67,7 @@ public class PruebasJuego
             Orden("llama Menu seleccionarDificultad" + dificultad);
             Assert.Equal("Tutorial", Escena);
             Assert.Equal(multiplicador, MenuInicio.multiplicador);
-            Assert.Equal(tiempo, scr.TIEMPO_NORMAL);
+            Assert.Equal(tiempo, Temporizador.TIEMPO_NORMAL);
             Orden("frame Space");
             Assert.Equal(vidas, Corazones);
         }
@@ -167,7 +167,7 @@ public class PruebasJuego
         Assert.True(De<SpriteRenderer>("Puerta").flipX);
         Orden("toca Jugador Puerta");
         Assert.Equal("Resultado", Escena);
-        Assert.Equal(scr.tiempo, AbrirPuerta.tiempoFinal);
+        Assert.Equal(Temporizador.tiempo, AbrirPuerta.tiempoFinal);
     }
 
     [Fact]
@@ -303,14 +303,14 @@ public class PruebasJuego
         Orden("toca Jugador Moneda1", "frame", "frame Escape");
         Assert.True(Objeto("PanelPausa").activeSelf);
         Assert.Equal(0, Time.timeScale);
-        var tiempo = scr.tiempo;
+        var tiempo = Temporizador.tiempo;
         Orden("espera 1");
-        Assert.Equal(tiempo, scr.tiempo);
+        Assert.Equal(tiempo, Temporizador.tiempo);
         Orden("frame Escape");
         Assert.False(Objeto("PanelPausa").activeSelf);
         Orden("frame Escape", "llama Pausa Reanudar", "frame");
         Assert.Equal(1, Time.timeScale);
-        Assert.True(scr.tiempo < tiempo);
+        Assert.True(Temporizador.tiempo < tiempo);
         Orden("frame Escape", "llama Pausa Menu");
         Assert.Equal("Inicio", Escena);
         Assert.Equal(1, Time.timeScale);

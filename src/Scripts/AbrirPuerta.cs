@@ -31,7 +31,7 @@ public class AbrirPuerta : MonoBehaviour
     {
         if (collision.CompareTag("Player") && RecogerPergamino.pergaminos >= 5)
         {
-            tiempoFinal = scr.tiempo;
+            tiempoFinal = Temporizador.tiempo;
             SceneManager.LoadScene("Resultado");
         }
     }

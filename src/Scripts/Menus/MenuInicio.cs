@@ -55,7 +55,7 @@ public class MenuInicio : MonoBehaviour
         // Lógica para la dificultad fácil
         establecerDificultad(Dificultad.Facil);
         multiplicador = 0.5f;
-        scr.TIEMPO_NORMAL = 260;
+        Temporizador.TIEMPO_NORMAL = 260;
         SceneManager.LoadScene("Tutorial");
     }
 
@@ -64,7 +64,7 @@ public class MenuInicio : MonoBehaviour
         // Lógica para la dificultad media
         MenuInicio.establecerDificultad(MenuInicio.Dificultad.Media);
         multiplicador = 1.5f;
-        scr.TIEMPO_NORMAL = 180;
+        Temporizador.TIEMPO_NORMAL = 180;
         SceneManager.LoadScene("Tutorial");
     }
 
@@ -73,7 +73,7 @@ public class MenuInicio : MonoBehaviour
         // Lógica para la dificultad difícil
         MenuInicio.establecerDificultad(MenuInicio.Dificultad.Dificil);
         multiplicador = 3f;
-        scr.TIEMPO_NORMAL = 100;
+        Temporizador.TIEMPO_NORMAL = 100;
         SceneManager.LoadScene("Tutorial");
     }
 

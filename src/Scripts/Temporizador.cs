@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-public class scr : MonoBehaviour
+public class Temporizador : MonoBehaviour
 {
    public static int TIEMPO_NORMAL = 100;
     public Text textoTiempo;
