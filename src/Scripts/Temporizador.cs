@@ -32,13 +32,6 @@ public class Temporizador : MonoBehaviour
 
     public static bool comprobarTiempoTerminado()
     {
-        bool terminado = false;
-
-        if (tiempo <= 0)
-        {
-            terminado = true;
-        }
-
-        return terminado;
+        return tiempo <= 0;
     }
 }
