@@ -85,13 +85,9 @@ public class MoverPersonaje : MonoBehaviour
 
     void listenerAvance(float sentido)
     {
-        float velocidadOrigenVertical;
-
-        velocidadOrigenVertical = rb2D.velocity.y;
-
         if (!saltandoDePared)
         {
-            rb2D.velocity = new Vector3(sentido * velocidad, velocidadOrigenVertical, 0);
+            rb2D.velocity = new Vector3(sentido * velocidad, rb2D.velocity.y, 0);
         }
         
 
@@ -113,8 +109,7 @@ public class MoverPersonaje : MonoBehaviour
         {
             if (transform.position.x > xMinima)
             {
-                velocidadOrigenVertical = rb2D.velocity.y;
-                rb2D.velocity = new Vector3(sentido * velocidad, velocidadOrigenVertical, 0);
+                rb2D.velocity = new Vector3(sentido * velocidad, rb2D.velocity.y, 0);
 
             }
             else
@@ -124,8 +119,7 @@ public class MoverPersonaje : MonoBehaviour
         }
         else
         {
-            velocidadOrigenVertical = rb2D.velocity.y;
-            rb2D.velocity = new Vector3(sentido * velocidad, velocidadOrigenVertical, 0);
+            rb2D.velocity = new Vector3(sentido * velocidad, rb2D.velocity.y, 0);
         }
     }
 
