@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class Musica : MonoBehaviour
 {
     public AudioMixer audioMixer;
-    private bool muted = true;
+    private bool sonando = true;
     public AudioSource audioSource;
     public Sprite sonidoImagen;
     public Sprite muteImagen;
@@ -18,14 +18,14 @@ public class Musica : MonoBehaviour
 
     public void AlternarMuteo()
     {
-        if (muted)
+        if (sonando)
         {
-            muted = false;
+            sonando = false;
             audioSource.mute = true;
             btn.image.sprite = muteImagen;
         }else
         {
-            muted = true;
+            sonando = true;
             audioSource.mute = false;
             btn.image.sprite = sonidoImagen;
         }
