@@ -31,9 +31,9 @@ public class Puntuacion : MonoBehaviour
     void mostrarMensajeTiempo()
     {
         
-        int tiempoFinal = (int)((AbrirPuerta.tiempoFinal + (RecogerMonedas.monedas * 100)) * MenuInicio.multiplicador);
-        tiempoTxt.text = "Tu puntuación: " + tiempoFinal;
-        UpdateScore(tiempoFinal);
+        int puntuacionFinal = (int)((AbrirPuerta.tiempoFinal + (RecogerMonedas.monedas * 100)) * MenuInicio.multiplicador);
+        tiempoTxt.text = "Tu puntuación: " + puntuacionFinal;
+        UpdateScore(puntuacionFinal);
     }
 
     public void UpdateScore(int newScore)
