@@ -37,13 +37,13 @@ public class PerderVida : MonoBehaviour
 
     }
 
-    public void recibirDaño(Vector2 posicion)
+    public void recibirDaño(Vector2 golpe)
     {
         anim.SetTrigger("Golpe");
         audioSource.clip = audioClip;
         audioSource.Play();
         StartCoroutine(perderControl());
-        movimiento.retroceso(posicion);
+        movimiento.retroceso(golpe);
     }
 
     IEnumerator perderControl()
